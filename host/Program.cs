@@ -221,8 +221,11 @@ public static class Program
 		foreach (KeyValuePair<string, Rect> d in Engine.drawn)
 			Console.WriteLine(d.Key + " " + d.Value);
 		foreach (GameObject o in Engine.objects)
-			if (o.GetComponent<AudioSource>() != null && o.activeInHierarchy)
-				Console.WriteLine("audio " + o.name + (o.GetComponent<AudioSource>().enabled ? " on" : " off"));
+		{
+			AudioSource source = o.GetComponent<AudioSource>();
+			if (source != null && o.activeInHierarchy)
+				Console.WriteLine("audio " + o.name + (source.enabled ? " on" : " off"));
+		}
 		for (int i = 0, n; i < Engine.sounds.Count; i += n)
 		{
 			for (n = 1; i + n < Engine.sounds.Count && Engine.sounds[i + n] == Engine.sounds[i]; n++) { }
