@@ -60,13 +60,14 @@ public class MyCarMovement : MonoBehaviour {
 	void Update () 
 	{ 
 		
-		// While the coin boost is active, speed is fixed at 120 and steering and hold-to-boost are
-		// skipped.
-		if(nosBoost.boost)
+		// While the coin boost is active and the car has not crashed, speed is fixed at 120 and
+		// steering and hold-to-boost are skipped.
+		if(nosBoost.boost && increasingSpeed > 0)
 		{
 			//Increase speed and transform forward
 			CarSpeed = 120;
 			nos.SetActive(true);
+			currentPosition = transform.position;
 			transform.Translate(0,0, Time.deltaTime * CarSpeed);
 		}
 		else
@@ -80,7 +81,8 @@ public class MyCarMovement : MonoBehaviour {
 					race += 0.1f;
 				}
 				else race = 30;
-				audio.PlayOneShot(nosSound);
+				if(Input.GetMouseButtonDown(0))
+					audio.PlayOneShot(nosSound);
 				nos.SetActive(true);
 			}
 			if(Input.GetMouseButtonUp(0))

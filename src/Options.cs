@@ -53,7 +53,7 @@ public class Options : MonoBehaviour {
 		
 		if(soundCheck == true && GUI.Button(new Rect(Screen.width *0.7f, Screen.height *0.51f, Screen.width*0.15f , Screen.height*0.09f), on, "label"))
 		{
-			GUI.Button(new Rect(Screen.width *0.7f, Screen.height *0.41f, Screen.width*0.15f , Screen.height*0.09f), off, "label");
+			GUI.Button(new Rect(Screen.width *0.7f, Screen.height *0.51f, Screen.width*0.15f , Screen.height*0.09f), off, "label");
 			PlayerPrefs.SetInt("Sound", 2);
 			soundCheck = false;
 		}
@@ -68,7 +68,7 @@ public class Options : MonoBehaviour {
 		
 		if(soundCheck == false && GUI.Button(new Rect(Screen.width *0.7f, Screen.height *0.51f, Screen.width*0.15f , Screen.height*0.09f), off, "label"))
 		{
-			GUI.Button(new Rect(Screen.width *0.7f, Screen.height *0.41f, Screen.width*0.15f , Screen.height*0.09f), on, "label");
+			GUI.Button(new Rect(Screen.width *0.7f, Screen.height *0.51f, Screen.width*0.15f , Screen.height*0.09f), on, "label");
 			PlayerPrefs.SetInt("Sound", 1);
 			soundCheck = true;
 		}

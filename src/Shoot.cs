@@ -36,7 +36,7 @@ public class Shoot : MonoBehaviour {
 
     void On_ButtonDown(string buttonName)
     {
-        if (buttonName == "FireButton")
+        if (buttonName == "FireButton" && fire != null)
         {
             fire.Firing();
         }

@@ -388,6 +388,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return Engine.down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return Engine.up.Contains(key); }
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 	}
 

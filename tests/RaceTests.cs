@@ -22,7 +22,7 @@ public class RaceTests
 		Play.Frames(400);
 		Assert.Equal(80, Car.CarSpeed, 3);
 		Assert.True(Car.nos.activeSelf);
-		Assert.Contains("Player: nosSound", Engine.sounds);
+		Assert.Equal(1, Engine.sounds.Count(s => s == "Player: nosSound"));
 		Engine.Release(KeyCode.Mouse0);
 		Play.Frames(1);
 		Assert.Equal(50, Car.CarSpeed);
@@ -198,6 +198,14 @@ public class RaceTests
 		Assert.Equal("GameOver", Play.Current);
 		Play.Frames(1);
 		Assert.Equal(PlayerPrefs.GetFloat("Score"), PlayerPrefs.GetFloat("HighScorer"));
+
+		// A crash while boosting saves the boosted travel too.
+		Play.Level("TestTrack");
+		Play.Frames(1);
+		Engine.Collide(Player, GameObject.Find("pickup1(Clone)"));
+		Play.Frames(100);
+		Engine.Collide(Player, GameObject.Find("EnemyCar"));
+		Assert.InRange(Player.transform.position.z - PlayerPrefs.GetFloat("Distance"), 0, 3);
 	}
 
 	[Fact]
