@@ -18,12 +18,12 @@ public class EnemyScript : MonoBehaviour {
 	public float blastPoint;
 	public GameObject blastText;
 
-	GUIScript es;
+	GUIScript guiScript;
 
 	// Use this for initialization
 	void Start () {
 
-		es = GameObject.Find("GeneralScripts").GetComponent<GUIScript>();
+		guiScript = GameObject.Find("GeneralScripts").GetComponent<GUIScript>();
 
 		StartCoroutine(wait());
 
@@ -47,7 +47,7 @@ public class EnemyScript : MonoBehaviour {
 			//2) Play blastSound
 			a_source.PlayOneShot(blastSound);
 
-			es.blastScore += 100;
+			guiScript.blastScore += 100;
 
 			// Clamping constants always yields 0.3 and 0.6, so the text spawns at those fixed
 			// viewport fractions.

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class MyCarMovement : MonoBehaviour {
 
-	private PathGeneration test;
+	private PathGeneration pathGeneration;
 	public float CarSpeed;
 	public Vector3 startPosition;
 	public Vector3 currentPosition;
@@ -24,7 +24,7 @@ public class MyCarMovement : MonoBehaviour {
 	public CoinCollection nosBoost;
 	public AudioClip nosSound;
 	public AudioClip collisionSound;
-	GUIScript es;
+	GUIScript guiScript;
 	private float increasingSpeed = 25.0f;
 
 	//NOS Text
@@ -47,8 +47,8 @@ public class MyCarMovement : MonoBehaviour {
 		}
 		else gameObject.GetComponent<AudioSource>().enabled = true;
 
-		es = GameObject.Find("GeneralScripts").GetComponent<GUIScript>();
-		test = GameObject.Find("GeneralScripts").GetComponent<PathGeneration>();
+		guiScript = GameObject.Find("GeneralScripts").GetComponent<GUIScript>();
+		pathGeneration = GameObject.Find("GeneralScripts").GetComponent<PathGeneration>();
 		shakeCamera = GameObject.Find("Camera").GetComponent<CameraShake>();
 		camera = GameObject.FindGameObjectWithTag("MainCamera");
 		nosBoost = GameObject.Find("Player").GetComponent<CoinCollection>();
@@ -160,7 +160,7 @@ public class MyCarMovement : MonoBehaviour {
 			// the HUD.
 			NOSdist = (Mathf.Round(Vector3.Distance(NOSstartPosition, NOSfinishPosition)));
 			float dist = (Mathf.Round(Vector3.Distance(startPosition, currentPosition)));
-			float score = (Mathf.Round((dist / 100 * 50) + (nosBoost.coinsCount * 5) + es.blastScore));
+			float score = (Mathf.Round((dist / 100 * 50) + (nosBoost.coinsCount * 5) + guiScript.blastScore));
 			PlayerPrefs.SetFloat("Score", score);
 			PlayerPrefs.SetFloat("Distance", dist);
 			PlayerPrefs.SetFloat("Coins", nosBoost.coinsCount);
@@ -186,7 +186,7 @@ public class MyCarMovement : MonoBehaviour {
 			audio.PlayOneShot(collisionSound);
 			NOSdist = (Mathf.Round(Vector3.Distance(NOSstartPosition, NOSfinishPosition)));
 			float dist = (Mathf.Round(Vector3.Distance(startPosition, currentPosition)));
-			float score = (Mathf.Round((dist / 100 * 50) + (nosBoost.coinsCount * 5) + es.blastScore));
+			float score = (Mathf.Round((dist / 100 * 50) + (nosBoost.coinsCount * 5) + guiScript.blastScore));
 			PlayerPrefs.SetFloat("Score", score);
 			PlayerPrefs.SetFloat("Distance", dist);
 			PlayerPrefs.SetFloat("Coins", nosBoost.coinsCount);
@@ -209,7 +209,7 @@ public class MyCarMovement : MonoBehaviour {
 			NOSdist = (Mathf.Round(Vector3.Distance(NOSstartPosition, NOSfinishPosition)));
 
 			float dist = (Mathf.Round(Vector3.Distance(startPosition, currentPosition)));
-			float score = (Mathf.Round((dist / 100 * 50) + (nosBoost.coinsCount * 5) + es.blastScore));
+			float score = (Mathf.Round((dist / 100 * 50) + (nosBoost.coinsCount * 5) + guiScript.blastScore));
 			PlayerPrefs.SetFloat("Score", score);
 			PlayerPrefs.SetFloat("Distance", dist);
 			PlayerPrefs.SetFloat("Coins", nosBoost.coinsCount);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TileDestroy : MonoBehaviour {
 	
-	PathGeneration test;
+	PathGeneration pathGeneration;
 	GameObject carHandler;
 	
 	public bool tileCheck;
@@ -37,7 +37,7 @@ public class TileDestroy : MonoBehaviour {
 			player = car3;
 		}
 		
-		test = GameObject.Find("GeneralScripts").GetComponent<PathGeneration>();
+		pathGeneration = GameObject.Find("GeneralScripts").GetComponent<PathGeneration>();
 		carHandler = GameObject.FindGameObjectWithTag("CarHandler");
 	}
 
@@ -68,7 +68,7 @@ public class TileDestroy : MonoBehaviour {
 		// tileCheck lets each tile request only one new tile, when the player first reaches its z.
 		if(player.transform.position.z >= gameObject.transform.position.z && tileCheck == false)
 		{
-			test.check = true;
+			pathGeneration.check = true;
 			
 			tileCheck = true;
 			
