@@ -44,7 +44,7 @@ public class EnemyScript : MonoBehaviour {
 			GameObject fireObject = Instantiate(fire, gameObject.transform.position, transform.rotation) as GameObject;
 			fireObject.transform.parent = transform;
 
-			//2) Play blastSound
+			//Play blastSound
 			a_source.PlayOneShot(blastSound);
 
 			guiScript.blastScore += 100;
